@@ -73,7 +73,7 @@ namespace UnityEngine
 
         public static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Routine> routines = new List<Routine>();
-        public static double time;
+        static double time;
 
         public static void Load()
         {
