@@ -65,6 +65,6 @@ public static class Program
                 Console.WriteLine(o.name + ": " + Regex.Replace(t.text, "<[^>]*>", "").Trim().Replace("\n", "\n    "));
             }
         }
-        Console.WriteLine("Buttons: " + string.Join(", ", Scene.buttons.Select(b => b.Key + (b.Value.interactable && b.Value.gameObject.activeSelf ? "" : " (cannot be pressed)"))));
+        Console.WriteLine("Buttons: " + string.Join(", ", Scene.buttons.Select(b => b.Key + (b.Value.pressable ? "" : " (cannot be pressed)"))));
     }
 }

@@ -29,10 +29,15 @@ namespace UnityEngine.UI
         public bool interactable = true;
         public readonly ButtonClickedEvent onClick = new ButtonClickedEvent();
 
-        // A click on the button: it acts only when interactable and its object is active.
+        // Whether a click acts now: only when interactable and its object is active.
+        public bool pressable
+        {
+            get { return interactable && gameObject.activeSelf; }
+        }
+
         public void Press()
         {
-            if (interactable && gameObject.activeSelf)
+            if (pressable)
             {
                 onClick.Invoke();
             }
