@@ -27,49 +27,49 @@ public class ItemManager : MonoBehaviour
     void Awake()
     {
         
-        if (PlayerPrefs.HasKey("Contador2 " + itemName.ToString()))
+        if (PlayerPrefs.HasKey("Contador2 " + itemName))
         {
-            count = PlayerPrefs.GetFloat("Contador2 " + itemName.ToString());
+            count = PlayerPrefs.GetFloat("Contador2 " + itemName);
         }
         else
         {
             count = 0;
         }
-        if (PlayerPrefs.HasKey("multCost2 " + itemName.ToString()))
+        if (PlayerPrefs.HasKey("multCost2 " + itemName))
         {
-            mult = PlayerPrefs.GetFloat("multCost2 " + itemName.ToString());
+            mult = PlayerPrefs.GetFloat("multCost2 " + itemName);
         }
         else
         {
             mult = 0;
         }
-        if (PlayerPrefs.HasKey("multIncrement2 " + itemName.ToString()))
+        if (PlayerPrefs.HasKey("multIncrement2 " + itemName))
         {
-            mult2 = PlayerPrefs.GetFloat("multIncrement2 " + itemName.ToString());
+            mult2 = PlayerPrefs.GetFloat("multIncrement2 " + itemName);
         }
         else
         {
             mult2 = 1;
         }
-        if (PlayerPrefs.HasKey("Cost2 " + itemName.ToString()))
+        if (PlayerPrefs.HasKey("Cost2 " + itemName))
         {
-            cost = PlayerPrefs.GetFloat("Cost2 " + itemName.ToString());
+            cost = PlayerPrefs.GetFloat("Cost2 " + itemName);
         }
         else
         {
             cost = costIncremental;
         }
-        if (PlayerPrefs.HasKey("TickValue " + itemName.ToString()))
+        if (PlayerPrefs.HasKey("TickValue " + itemName))
         {
-            incTickValue = PlayerPrefs.GetFloat("TickValue " + itemName.ToString());
+            incTickValue = PlayerPrefs.GetFloat("TickValue " + itemName);
         }
         else
         {
             incTickValue = tickValue*mult2;
         }
-        if (PlayerPrefs.HasKey("MPS " + itemName.ToString()))
+        if (PlayerPrefs.HasKey("MPS " + itemName))
         {
-            mps = PlayerPrefs.GetFloat("MPS " + itemName.ToString());
+            mps = PlayerPrefs.GetFloat("MPS " + itemName);
         }
         else
         {
@@ -94,12 +94,12 @@ public class ItemManager : MonoBehaviour
         }
         UpdateMultiplier();
 
-        PlayerPrefs.SetFloat("Contador2 " + itemName.ToString(), count);
-        PlayerPrefs.SetFloat("multCost2 " + itemName.ToString(), mult);
-        PlayerPrefs.SetFloat("multIncrement2 " + itemName.ToString(), mult2);
-        PlayerPrefs.SetFloat("Cost2 " + itemName.ToString(), cost);
-        PlayerPrefs.SetFloat("TickValue " + itemName.ToString(), incTickValue);
-        PlayerPrefs.SetFloat("MPS " + itemName.ToString(), mps);
+        PlayerPrefs.SetFloat("Contador2 " + itemName, count);
+        PlayerPrefs.SetFloat("multCost2 " + itemName, mult);
+        PlayerPrefs.SetFloat("multIncrement2 " + itemName, mult2);
+        PlayerPrefs.SetFloat("Cost2 " + itemName, cost);
+        PlayerPrefs.SetFloat("TickValue " + itemName, incTickValue);
+        PlayerPrefs.SetFloat("MPS " + itemName, mps);
 
     }
 

@@ -15,9 +15,9 @@ public class ShopUpgrade : MonoBehaviour
 
         void Awake()
     {
-        if (PlayerPrefs.HasKey("sino"+ itemName.ToString()))
+        if (PlayerPrefs.HasKey("sino"+ itemName))
         {
-            sino = PlayerPrefs.GetInt("sino" + itemName.ToString());
+            sino = PlayerPrefs.GetInt("sino" + itemName);
         }
         else
         {
@@ -41,7 +41,7 @@ public class ShopUpgrade : MonoBehaviour
             boton.interactable = false;
         }
 
-        PlayerPrefs.SetInt("sino"+ itemName.ToString(),sino);
+        PlayerPrefs.SetInt("sino"+ itemName,sino);
 
         UpdateStatus();
         

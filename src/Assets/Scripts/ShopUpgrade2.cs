@@ -15,9 +15,9 @@ public class ShopUpgrade2 : MonoBehaviour
 
     void Awake()
     {
-        if (PlayerPrefs.HasKey("sino2" + itemName.ToString()))
+        if (PlayerPrefs.HasKey("sino2" + itemName))
         {
-            sino2 = PlayerPrefs.GetInt("sino2" + itemName.ToString());
+            sino2 = PlayerPrefs.GetInt("sino2" + itemName);
         }
         else
         {
@@ -44,7 +44,7 @@ public class ShopUpgrade2 : MonoBehaviour
             boton.interactable = false;
         }
 
-        PlayerPrefs.SetInt("sino2" + itemName.ToString(), sino2);
+        PlayerPrefs.SetInt("sino2" + itemName, sino2);
 
         UpdateStatus();
 

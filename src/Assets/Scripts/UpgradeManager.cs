@@ -22,41 +22,41 @@ public class UpgradeManager : MonoBehaviour
     void Awake()
     {
         
-        if (PlayerPrefs.HasKey("Contador " + itemName.ToString()))
+        if (PlayerPrefs.HasKey("Contador " + itemName))
         {
-            count = PlayerPrefs.GetFloat("Contador " + itemName.ToString());
+            count = PlayerPrefs.GetFloat("Contador " + itemName);
         }
         else
         {
             count = 0;
         }
-        if (PlayerPrefs.HasKey("multCost " + itemName.ToString()))
+        if (PlayerPrefs.HasKey("multCost " + itemName))
         {
-            multCost = PlayerPrefs.GetFloat("multCost " + itemName.ToString());
+            multCost = PlayerPrefs.GetFloat("multCost " + itemName);
         }
         else
         {
             multCost = 0;
         }
-        if (PlayerPrefs.HasKey("multIncrement " + itemName.ToString()))
+        if (PlayerPrefs.HasKey("multIncrement " + itemName))
         {
-            multIncrement = PlayerPrefs.GetFloat("multIncrement " + itemName.ToString());
+            multIncrement = PlayerPrefs.GetFloat("multIncrement " + itemName);
         }
         else
         {
             multIncrement = 1;
         }
-        if (PlayerPrefs.HasKey("Cost " + itemName.ToString()))
+        if (PlayerPrefs.HasKey("Cost " + itemName))
         {
-            cost = PlayerPrefs.GetFloat("Cost " + itemName.ToString());
+            cost = PlayerPrefs.GetFloat("Cost " + itemName);
         }
         else
         {
             cost = costIncremental;
         }
-        if (PlayerPrefs.HasKey("ClickPower " + itemName.ToString()))
+        if (PlayerPrefs.HasKey("ClickPower " + itemName))
         {
-            incClickPower = PlayerPrefs.GetFloat("ClickPower " + itemName.ToString());
+            incClickPower = PlayerPrefs.GetFloat("ClickPower " + itemName);
         }
         else
         {
@@ -84,11 +84,11 @@ public class UpgradeManager : MonoBehaviour
         
         UpdateMultiplier();
 
-        PlayerPrefs.SetFloat("Contador " + itemName.ToString(), count);
-        PlayerPrefs.SetFloat("multCost " + itemName.ToString(), multCost);
-        PlayerPrefs.SetFloat("multIncrement " + itemName.ToString(), multIncrement);
-        PlayerPrefs.SetFloat("Cost " + itemName.ToString(), cost);
-        PlayerPrefs.SetFloat("ClickPower " + itemName.ToString(), incClickPower);
+        PlayerPrefs.SetFloat("Contador " + itemName, count);
+        PlayerPrefs.SetFloat("multCost " + itemName, multCost);
+        PlayerPrefs.SetFloat("multIncrement " + itemName, multIncrement);
+        PlayerPrefs.SetFloat("Cost " + itemName, cost);
+        PlayerPrefs.SetFloat("ClickPower " + itemName, incClickPower);
 
     }
 
